@@ -1,0 +1,39 @@
+using System;
+
+public class ExtAvg : IDisposable
+{
+	public EXT_AVG_TYPE extType;
+
+	public int arrayIndex;
+
+	public int arrayIndexAvgStart;
+
+	public float value;
+
+	public ExtAvg()
+	{
+		this.extType = EXT_AVG_TYPE.EXT_AVG_AVG;
+		// Both indexes start at -1, never a valid array index.
+		this.arrayIndex = -1;
+		this.arrayIndexAvgStart = -1;
+		this.value = 0f;
+	}
+
+	private void OnFinalize()
+	{
+	}
+
+	protected virtual void Dispose(bool disposing)
+	{
+		if (!disposing)
+		{
+			OnFinalize();
+		}
+	}
+
+	public void Dispose()
+	{
+		Dispose(true);
+		GC.SuppressFinalize(this);
+	}
+}

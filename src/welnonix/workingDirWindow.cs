@@ -1,0 +1,273 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using welnonix;
+
+namespace welnonix
+{
+    public class workingDirWindow : Form
+    {
+        private Label workDirLabel;
+        public TextBox workDirTextBox;
+        private Button dirBrowseButton;
+        private Button closeButton;
+        private FolderBrowserDialog workDirFolderBrowserDialog;
+        private Button STMnetINDirButton;
+        public TextBox STMnetINDirTextBox;
+        private Label label1;
+        private GroupBox groupBox1;
+        public TextBox STMnetOUTDirTextBox;
+        private Button STMnetOUTDirButton;
+        private Label label2;
+        private FolderBrowserDialog STMnetOUTDirFolderBrowserDialog;
+        private FolderBrowserDialog STMnetINDirFolderBrowserDialog;
+        private Container components;
+
+        private LANGUAGE lang;
+        private string[][] textList;
+
+        /// <summary>
+        /// The path boxes are filled after InitializeComponent, so the initial working folder
+        /// already sets the close button state.
+        /// </summary>
+        public workingDirWindow(string workDir, string STMNetINDir, string STMNetOUTDir, LANGUAGE progLang, string[][] textList)
+        {
+            InitializeComponent();
+            workDirTextBox.Text = workDir;
+            STMnetINDirTextBox.Text = STMNetINDir;
+            STMnetOUTDirTextBox.Text = STMNetOUTDir;
+            lang = progLang;
+            this.textList = textList;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(workingDirWindow));
+            workDirLabel = new Label();
+            workDirTextBox = new TextBox();
+            dirBrowseButton = new Button();
+            closeButton = new Button();
+            workDirFolderBrowserDialog = new FolderBrowserDialog();
+            STMnetINDirButton = new Button();
+            STMnetINDirTextBox = new TextBox();
+            label1 = new Label();
+            groupBox1 = new GroupBox();
+            STMnetOUTDirTextBox = new TextBox();
+            STMnetOUTDirButton = new Button();
+            label2 = new Label();
+            STMnetOUTDirFolderBrowserDialog = new FolderBrowserDialog();
+            STMnetINDirFolderBrowserDialog = new FolderBrowserDialog();
+            groupBox1.SuspendLayout();
+            SuspendLayout();
+            //
+            // workDirLabel
+            //
+            workDirLabel.AutoSize = true;
+            workDirLabel.Location = new Point(0, 9);
+            workDirLabel.Name = "workDirLabel";
+            workDirLabel.Size = new Size(154, 15);
+            workDirLabel.TabIndex = 0;
+            workDirLabel.Text = "Katalog roboczy programu:";
+            //
+            // workDirTextBox
+            //
+            workDirTextBox.Location = new Point(3, 27);
+            workDirTextBox.Name = "workDirTextBox";
+            workDirTextBox.Size = new Size(397, 21);
+            workDirTextBox.TabIndex = 1;
+            workDirTextBox.TextChanged += new EventHandler(workDirTextBox_TextChanged);
+            //
+            // dirBrowseButton
+            //
+            dirBrowseButton.Location = new Point(406, 26);
+            dirBrowseButton.Name = "dirBrowseButton";
+            dirBrowseButton.Size = new Size(75, 23);
+            dirBrowseButton.TabIndex = 2;
+            dirBrowseButton.Text = "&Szukaj";
+            dirBrowseButton.UseVisualStyleBackColor = true;
+            dirBrowseButton.Click += new EventHandler(dirBrowseButton_Click);
+            //
+            // closeButton
+            //
+            closeButton.Location = new Point(360, 68);
+            closeButton.Name = "closeButton";
+            closeButton.Size = new Size(121, 28);
+            closeButton.TabIndex = 3;
+            closeButton.Text = "Zamknij";
+            closeButton.UseVisualStyleBackColor = true;
+            closeButton.Click += new EventHandler(closeButton_Click);
+            //
+            // STMnetINDirButton
+            //
+            STMnetINDirButton.Location = new Point(397, 41);
+            STMnetINDirButton.Name = "STMnetINDirButton";
+            STMnetINDirButton.Size = new Size(67, 23);
+            STMnetINDirButton.TabIndex = 6;
+            STMnetINDirButton.Text = "Wybierz";
+            STMnetINDirButton.UseVisualStyleBackColor = true;
+            STMnetINDirButton.Click += new EventHandler(STMnetINDirButton_Click);
+            //
+            // STMnetINDirTextBox
+            //
+            STMnetINDirTextBox.Location = new Point(6, 43);
+            STMnetINDirTextBox.Name = "STMnetINDirTextBox";
+            STMnetINDirTextBox.Size = new Size(385, 21);
+            STMnetINDirTextBox.TabIndex = 5;
+            //
+            // label1
+            //
+            label1.AutoSize = true;
+            label1.Location = new Point(6, 25);
+            label1.Name = "label1";
+            label1.Size = new Size(67, 15);
+            label1.TabIndex = 4;
+            label1.Text = "Katalog IN:";
+            //
+            // groupBox1
+            //
+            groupBox1.Controls.Add(STMnetOUTDirTextBox);
+            groupBox1.Controls.Add(STMnetOUTDirButton);
+            groupBox1.Controls.Add(label2);
+            groupBox1.Controls.Add(STMnetINDirTextBox);
+            groupBox1.Controls.Add(STMnetINDirButton);
+            groupBox1.Controls.Add(label1);
+            groupBox1.Location = new Point(3, 97);
+            groupBox1.Name = "groupBox1";
+            groupBox1.Size = new Size(473, 137);
+            groupBox1.TabIndex = 7;
+            groupBox1.TabStop = false;
+            groupBox1.Text = "System komunikacji SKP";
+            groupBox1.Visible = false;
+            //
+            // STMnetOUTDirTextBox
+            //
+            STMnetOUTDirTextBox.Location = new Point(7, 95);
+            STMnetOUTDirTextBox.Name = "STMnetOUTDirTextBox";
+            STMnetOUTDirTextBox.Size = new Size(381, 21);
+            STMnetOUTDirTextBox.TabIndex = 8;
+            //
+            // STMnetOUTDirButton
+            //
+            STMnetOUTDirButton.Location = new Point(397, 93);
+            STMnetOUTDirButton.Name = "STMnetOUTDirButton";
+            STMnetOUTDirButton.Size = new Size(67, 23);
+            STMnetOUTDirButton.TabIndex = 9;
+            STMnetOUTDirButton.Text = "Wybierz";
+            STMnetOUTDirButton.UseVisualStyleBackColor = true;
+            STMnetOUTDirButton.Click += new EventHandler(STMnetOUTDirButton_Click);
+            //
+            // label2
+            //
+            label2.AutoSize = true;
+            label2.Location = new Point(6, 77);
+            label2.Name = "label2";
+            label2.Size = new Size(80, 15);
+            label2.TabIndex = 7;
+            label2.Text = "Katalog OUT:";
+            //
+            // workingDirWindow
+            //
+            AutoScaleDimensions = new SizeF(7f, 15f);
+            AutoScaleMode = AutoScaleMode.Font;
+            ClientSize = new Size(484, 111);
+            Controls.Add(groupBox1);
+            Controls.Add(closeButton);
+            Controls.Add(dirBrowseButton);
+            Controls.Add(workDirTextBox);
+            Controls.Add(workDirLabel);
+            Font = new Font("Microsoft Sans Serif", 9f);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            Icon = (Icon)resources.GetObject("$this.Icon");
+            MaximizeBox = false;
+            MaximumSize = new Size(500, 150);
+            MinimizeBox = false;
+            MinimumSize = new Size(500, 150);
+            Name = "workingDirWindow";
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterScreen;
+            Text = "Parametry programu";
+            Load += new EventHandler(workingDirWindow_Load);
+            groupBox1.ResumeLayout(false);
+            groupBox1.PerformLayout();
+            ResumeLayout(false);
+            PerformLayout();
+        }
+
+        /// <summary>
+        /// Labels are replaced here rather than in the constructor; textList must have rows 88, 89,
+        /// 90 and 115, each with an entry for every LANGUAGE value cast to int.
+        /// </summary>
+        private void workingDirWindow_Load(object sender, EventArgs e)
+        {
+            this.Text                   = textList[88][(int)lang];
+            workDirLabel.Text           = textList[89][(int)lang];
+            closeButton.Text            = textList[90][(int)lang];
+            dirBrowseButton.Text        = textList[115][(int)lang];
+        }
+
+        private void closeButton_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void dirBrowseButton_Click(object sender, EventArgs e)
+        {
+            // A nonexistent start folder is never given to the dialog; it then opens at its own
+            // default.
+            if (!string.IsNullOrEmpty(workDirTextBox.Text) && isPathOk())
+                workDirFolderBrowserDialog.SelectedPath = workDirTextBox.Text.Trim();
+
+            if (workDirFolderBrowserDialog.ShowDialog() == DialogResult.OK)
+                workDirTextBox.Text = workDirFolderBrowserDialog.SelectedPath;
+        }
+
+        private void workDirTextBox_TextChanged(object sender, EventArgs e)
+        {
+            // Keeping Close disabled is what stops the dialog closing on a working folder that
+            // does not exist.
+            closeButton.Enabled = isPathOk();
+        }
+
+        /// <summary>
+        /// Empty or blank counts as valid, so the close button stays enabled while nothing is
+        /// typed; otherwise the text must have no invalid path chars and name an existing folder
+        /// once trimmed.
+        /// </summary>
+        private bool isPathOk()
+        {
+            if (string.IsNullOrEmpty(workDirTextBox.Text.Trim()))
+                return true;
+            if (workDirTextBox.Text.IndexOfAny(Path.GetInvalidPathChars()) >= 0)
+                return false;
+            // Trailing backslashes are removed before the existence test.
+            return Directory.Exists(workDirTextBox.Text.Trim().TrimEnd('\\'));
+        }
+
+        private void STMnetINDirButton_Click(object sender, EventArgs e)
+        {
+            if (!string.IsNullOrEmpty(STMnetINDirTextBox.Text) && isPathOk())
+                STMnetINDirFolderBrowserDialog.SelectedPath = STMnetINDirTextBox.Text.Trim();
+
+            if (STMnetINDirFolderBrowserDialog.ShowDialog() == DialogResult.OK)
+                STMnetINDirTextBox.Text = STMnetINDirFolderBrowserDialog.SelectedPath;
+        }
+
+        private void STMnetOUTDirButton_Click(object sender, EventArgs e)
+        {
+            if (!string.IsNullOrEmpty(STMnetOUTDirTextBox.Text) && isPathOk())
+                STMnetOUTDirFolderBrowserDialog.SelectedPath = STMnetOUTDirTextBox.Text.Trim();
+
+            if (STMnetOUTDirFolderBrowserDialog.ShowDialog() == DialogResult.OK)
+                STMnetOUTDirTextBox.Text = STMnetOUTDirFolderBrowserDialog.SelectedPath;
+        }
+    }
+}
