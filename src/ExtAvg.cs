@@ -1,5 +1,16 @@
 using System;
 
+/// <summary>
+/// What an ExtAvg holds: EXT_AVG_AVG until Minimum, Maximum or Average fills it.
+/// </summary>
+public enum EXT_AVG_TYPE
+{
+	EXT_AVG_AVG,
+	extMinimum,
+	extMaximum,
+	extAverage
+}
+
 public class ExtAvg : IDisposable
 {
 	public EXT_AVG_TYPE extType;

@@ -7,7 +7,7 @@ internal class Module1
 	/// Windows Forms dialogs and the clipboard require a single-threaded apartment.
 	/// </summary>
 	[STAThread]
-	internal static int main(string[] args)
+	internal static int Main(string[] args)
 	{
 		Application.EnableVisualStyles();
 		Application.SetCompatibleTextRenderingDefault(false);

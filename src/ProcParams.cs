@@ -64,7 +64,9 @@ public enum LANGUAGE
     ES = 3,
     SI = 4,
     RO = 5,
-    BG = 6
+    BG = 6,
+    US = 7,
+    jp = 8
 };
 
 // efficiency coefficient for 
@@ -560,7 +562,7 @@ public class ProcParams
     {
         // Out-of-range values fall back to the constructor default instead of indexing past
         // efficiencyCoef.
-        if ((int)getRegDateIdx >= 4 /*idx after last*/)
+        if ((int)getRegDateIdx < 0 || (int)getRegDateIdx >= 4 /*idx after last*/)
         {
             regDateIdx = FIRST_REG_DATE_ENUM.REG_DATE_VON_1_1_1999_BIS_27_7_2010;
         }

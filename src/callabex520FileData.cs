@@ -2,6 +2,23 @@ using System;
 using System.Runtime.InteropServices;
 
 /// <summary>
+/// Tested brake, the high four bits of the name's last byte, kept unshifted.
+/// </summary>
+public enum BRAKE_TYPE
+{
+	serviceBrake = 0x10,
+	parkingBrake = 0x20,
+	emergencyBrake = 0x40
+}
+
+/// <summary>
+/// Sensor type, the low four bits of the name's last byte.
+/// </summary>
+public enum SENSOR_TYPE
+{
+}
+
+/// <summary>
 /// One meter file: a 4-byte sample count, the 208-byte PomiarInfoFile header from offset 4, an
 /// 11-byte name, then count pairs of 4-byte acceleration and force values.
 /// </summary>
@@ -142,12 +159,12 @@ public class callabex520FileData : IDisposable
 	}
 
 	/// <summary>
-	/// Null or empty input returns default ExtAvg. The strict comparison keeps the first index on
-	/// ties; Maximum follows the same rules.
+	/// Null or empty input returns a new ExtAvg with its initial values. The strict comparison
+	/// keeps the first index on ties; Maximum follows the same rules.
 	/// </summary>
 	public static ExtAvg Minimum(float[] data)
 	{
-		ExtAvg extAvg = default(ExtAvg);
+		ExtAvg extAvg = new ExtAvg();
 		if (data != null && data.Length > 0)
 		{
 			extAvg.arrayIndex = 0;
@@ -168,7 +185,7 @@ public class callabex520FileData : IDisposable
 
 	public static ExtAvg Maximum(float[] data)
 	{
-		ExtAvg extAvg = default(ExtAvg);
+		ExtAvg extAvg = new ExtAvg();
 		if (data != null && data.Length > 0)
 		{
 			extAvg.arrayIndex = 0;
@@ -194,7 +211,7 @@ public class callabex520FileData : IDisposable
 	/// </summary>
 	public static ExtAvg Average(float[] data)
 	{
-		ExtAvg extAvg = default(ExtAvg);
+		ExtAvg extAvg = new ExtAvg();
 		if (data != null)
 		{
 			int num = data.Length;

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Security.Principal;
 using System.Security.AccessControl;
 using Microsoft.Win32;
@@ -15,6 +16,17 @@ namespace welnonix
         /// <summary>constructor</summary>
         public ConfigPath()
         {
+        }
+
+        /// <summary>Full path of the station file (station record, then one record per
+        /// inspector) in a welnonix folder under the user's application data folder, created
+        /// when missing.</summary>
+        /// <returns>station file path</returns>
+        public static string Get()
+        {
+            string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "welnonix");
+            Directory.CreateDirectory(dir);
+            return Path.Combine(dir, "station.dat");
         }
 
         /// <summary>Release resources</summary>

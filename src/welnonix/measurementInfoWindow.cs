@@ -1367,10 +1367,10 @@ public partial class measurementInfoWindow:Form {
 				}
 			}
 
-            // No field is actually validated here. Any change after loading enables Save, Print
-            // and Send.
-            saveButton.Enabled = true;
-            printButton.Enabled = true;
+            // Save, Print and Send are enabled only while every deceleration field is empty or a
+            // number (flags set by the fields' TextChanged handlers).
+            saveButton.Enabled = brakeMainValOk && brakeParkValOk && brakeEmcyValOk;
+            printButton.Enabled = saveButton.Enabled;
             VehicleInfoSetButton.Enabled = printButton.Enabled;
 		}	
 	}
