@@ -104,8 +104,8 @@ public partial class measurementInfoWindow {
 			return;
 		}
 
-		// The page is drawn in points, with the margins converted from hundredths of an inch:
-		// in the default Display unit Mono's printing puts text 100/72 too far from the origin.
+		// Strona rysowana w punktach, marginesy przeliczone z setnych części cala: w domyślnej
+		// jednostce Display wydruk pod Mono stawia tekst 100/72 razy za daleko od początku strony.
 		Graphics g = e.Graphics;
 		g.PageUnit = GraphicsUnit.Point;
 		Font font = new Font("Arial", 10);
