@@ -233,8 +233,9 @@ namespace welnonix
         {
             workDir = STMNetINDir = STMNetOUTDir = "";
             lang = LANGUAGE.PL;
-            if (!File.Exists(settingsPath())) return;
-            foreach (string line in File.ReadAllLines(settingsPath(), Encoding.UTF8))
+            string path = settingsPath();
+            if (!File.Exists(path)) return;
+            foreach (string line in File.ReadAllLines(path, Encoding.UTF8))
             {
                 int posEquals = line.IndexOf('=');
                 if (posEquals == -1) continue;

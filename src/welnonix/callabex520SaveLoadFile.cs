@@ -42,42 +42,42 @@ namespace welnonix
 		/// <param name="fileData">Data to be saved</param>
 		public void saveData(callabex520FileData fileData)
 		{
-			SaveFileDialog saveFileDialog = new SaveFileDialog();
-			saveFileDialog.InitialDirectory = workDir;
-			saveFileDialog.FileName = Path.GetFileName(fileData.fileName);
-			saveFileDialog.Title = textList[7][(int)lang];
-			if (saveFileDialog.ShowDialog() != DialogResult.OK)
+			using (SaveFileDialog saveFileDialog = new SaveFileDialog())
 			{
-				// Nothing is written.
-				Cancelled = true;
-				saveFileDialog.Dispose();
-				return;
-			}
-			try
-			{
-				// The whole file is built first, so a field that does not fit its slot leaves the
-				// file on disk as it was.
-				MemoryStream ms = new MemoryStream();
-				IntUChar value = new IntUChar();
-				value.Set(fileData.accelsOrig.Length);
-				ms.Write(value.UChars, 0, value.UChars.Length);
-				byte[] header = fileData.pomiarInfo.ToByteArray();
-				ms.Write(header, 0, header.Length);
-				ms.Write(fileData.fileNameOrig, 0, fileData.fileNameOrig.Length);
-				for (int i = 0; i < fileData.accelsOrig.Length; i++)
+				saveFileDialog.InitialDirectory = workDir;
+				saveFileDialog.FileName = Path.GetFileName(fileData.fileName);
+				saveFileDialog.Title = textList[7][(int)lang];
+				if (saveFileDialog.ShowDialog() != DialogResult.OK)
 				{
-					value.Set(fileData.accelsOrig[i]);
-					ms.Write(value.UChars, 0, value.UChars.Length);
-					value.Set(fileData.forceOrig[i]);
-					ms.Write(value.UChars, 0, value.UChars.Length);
+					// Nothing is written.
+					Cancelled = true;
+					return;
 				}
-				File.WriteAllBytes(saveFileDialog.FileName, ms.ToArray());
+				try
+				{
+					// The whole file is built first, so a field that does not fit its slot leaves the
+					// file on disk as it was.
+					MemoryStream ms = new MemoryStream();
+					IntUChar value = new IntUChar();
+					value.Set(fileData.accelsOrig.Length);
+					ms.Write(value.UChars, 0, value.UChars.Length);
+					byte[] header = fileData.pomiarInfo.ToByteArray();
+					ms.Write(header, 0, header.Length);
+					ms.Write(fileData.fileNameOrig, 0, fileData.fileNameOrig.Length);
+					for (int i = 0; i < fileData.accelsOrig.Length; i++)
+					{
+						value.Set(fileData.accelsOrig[i]);
+						ms.Write(value.UChars, 0, value.UChars.Length);
+						value.Set(fileData.forceOrig[i]);
+						ms.Write(value.UChars, 0, value.UChars.Length);
+					}
+					File.WriteAllBytes(saveFileDialog.FileName, ms.ToArray());
+				}
+				catch (Exception)
+				{
+					MessageBox.Show(textList[119][(int)lang], textList[16][(int)lang], MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
 			}
-			catch (Exception)
-			{
-				MessageBox.Show(textList[119][(int)lang], textList[16][(int)lang], MessageBoxButtons.OK, MessageBoxIcon.Error);
-			}
-			saveFileDialog.Dispose();
 		}
 
 		/// <summary>Release resources</summary>
