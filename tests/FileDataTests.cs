@@ -19,7 +19,7 @@ namespace welnonix.Tests
 				Assert.AreEqual(3, (int)file.sensorType);
 				Assert.AreEqual("WA123", file.pomiarInfo.vrn);
 				Assert.AreEqual(4, file.pomiarInfo.VehKind.Int);
-				Assert.AreEqual(new DateTime(2026, 12, 1, 10, 30, 0), file.testTime);
+				Assert.AreEqual(new DateTime(2026, 12, 1, 17, 50, 0), file.testTime);
 				CollectionAssert.AreEqual(accels, file.accelsOrig);
 				CollectionAssert.AreEqual(forces, file.forceOrig);
 				Assert.AreEqual(3f, file.accels[3], 1e-6);

@@ -62,6 +62,7 @@ namespace welnonix.Tests
 			{
 				TextBox vrn = Box(window, "vrnTextBox"), service = Box(window, "mainBrakeDecelTextBox"), parking = Box(window, "parkingBrakeDecelTextBox");
 				Assert.AreEqual("WA12345", vrn.Text);
+				Assert.AreEqual("17:50", TestSupport.Field<DateTimePicker>(window, "testTimeDateTimePicker").Text);
 				// 9.81 m/s² is 100 % of g; the file's brake is fixed.
 				Assert.AreEqual((100f).ToString("0.0"), service.Text);
 				Assert.IsTrue(service.ReadOnly);

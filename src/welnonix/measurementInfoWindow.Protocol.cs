@@ -116,7 +116,6 @@ public partial class measurementInfoWindow {
 		float width = e.MarginBounds.Width * 0.72f;
 		float bottom = e.MarginBounds.Bottom * 0.72f;
 		float lineHeight = font.GetHeight(g) + 3;
-		float valueX = x + 220, minimumX = x + 310;
 
 		g.DrawString(textList[47][l], new Font("Arial", 14, FontStyle.Bold), brush, x, y);
 		y += 2 * lineHeight;
@@ -146,6 +145,15 @@ public partial class measurementInfoWindow {
 			new string[] { textList[51][l], result.srednieOpoznienie },
 			new string[] { drivingDirVariationLabel.Text, result.maxOdchylenie }
 		};
+		// Kolumna wartości za najszerszą etykietą, kolumna minimów za najszerszą wartością z minimum,
+		// aby w żadnym języku etykieta nie nachodziła na wartość ani wartość na minimum.
+		float labelWidth = 0, valueWidth = 0;
+		foreach (string[] row in rows) {
+			if (row == null) continue;
+			labelWidth = Math.Max(labelWidth, g.MeasureString(row[0], font).Width);
+			if (row.Length > 2) valueWidth = Math.Max(valueWidth, g.MeasureString(row[1], bold).Width);
+		}
+		float valueX = x + labelWidth + 10, minimumX = valueX + valueWidth + 20;
 		foreach (string[] row in rows) {
 			if (row == null) {
 				// Nagłówek kolumny wymaganych wartości.

@@ -512,7 +512,7 @@ public partial class measurementInfoWindow:Form {
             // 
             // testTimeDateTimePicker
             // 
-            this.testTimeDateTimePicker.CustomFormat = "hh:mm";
+            this.testTimeDateTimePicker.CustomFormat = "HH:mm";
             this.testTimeDateTimePicker.Enabled = false;
             this.testTimeDateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.testTimeDateTimePicker.Location = new System.Drawing.Point(151, 1);
@@ -1117,7 +1117,7 @@ public partial class measurementInfoWindow:Form {
 			diagnostComboBox.SelectedIndex = 0;
 		}
 		if(fileData != null) {
-			// Both pickers take the same DateTime, so the time picker's "hh:mm" format shows the
+			// Both pickers take the same DateTime, so the time picker's "HH:mm" format shows the
 			// time part of testTime.
 			testDateDateTimePicker.Value = fileData.testTime;
 			testTimeDateTimePicker.Value = testDateDateTimePicker.Value;
