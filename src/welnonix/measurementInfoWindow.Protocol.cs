@@ -117,8 +117,12 @@ public partial class measurementInfoWindow {
 		float bottom = e.MarginBounds.Bottom * 0.72f;
 		float lineHeight = font.GetHeight(g) + 3;
 
-		g.DrawString(textList[47][l], new Font("Arial", 14, FontStyle.Bold), brush, x, y);
-		y += 2 * lineHeight;
+		// Tytuł w szerokości marginesów: długi (np. BG) łamie się na drugą linię, a treść schodzi o jej wysokość.
+		Font titleFont = new Font("Arial", 14, FontStyle.Bold);
+		int titleChars, titleLines;
+		g.MeasureString(textList[47][l], titleFont, new SizeF(width, bottom - y), StringFormat.GenericDefault, out titleChars, out titleLines);
+		g.DrawString(textList[47][l], titleFont, brush, new RectangleF(x, y, width, bottom - y));
+		y += (titleLines - 1) * titleFont.GetHeight(g) + 2 * lineHeight;
 		foreach (string line in new string[] { stationData.Name1, stationData.Name2, stationData.Street,
 			(stationData.PostalCode + " " + stationData.City).Trim(), textList[27][l] + " " + stationData.Phone }) {
 			g.DrawString(line, bold, brush, x, y);
