@@ -63,6 +63,17 @@ public partial class measurementInfoWindow {
 	}
 
 	/**
+	Rysuje tekst w prostokącie, łamiąc go na kolejne linie.
+	@return Liczba zajętych linii (co najmniej 1).
+    */
+	private static int drawWrapped(Graphics g, string text, Font font, RectangleF rect) {
+		int chars, lines;
+		g.MeasureString(text, font, rect.Size, StringFormat.GenericDefault, out chars, out lines);
+		g.DrawString(text, font, Brushes.Black, rect);
+		return Math.Max(lines, 1);
+	}
+
+	/**
 	Wypełnia result danymi okna i ocenia wynik; z prawdziwym e rysuje też stronę protokołu.
 	Wywołane z (null, null) przez VehicleInfoSetButton_Click tylko wypełnia result.
 	@param sender Wskazanie obiektu generującego zdarzenie.
@@ -119,10 +130,7 @@ public partial class measurementInfoWindow {
 
 		// Tytuł w szerokości marginesów: długi (np. BG) łamie się na drugą linię, a treść schodzi o jej wysokość.
 		Font titleFont = new Font("Arial", 14, FontStyle.Bold);
-		int titleChars, titleLines;
-		g.MeasureString(textList[47][l], titleFont, new SizeF(width, bottom - y), StringFormat.GenericDefault, out titleChars, out titleLines);
-		g.DrawString(textList[47][l], titleFont, brush, new RectangleF(x, y, width, bottom - y));
-		y += (titleLines - 1) * titleFont.GetHeight(g) + 2 * lineHeight;
+		y += (drawWrapped(g, textList[47][l], titleFont, new RectangleF(x, y, width, bottom - y)) - 1) * titleFont.GetHeight(g) + 2 * lineHeight;
 		foreach (string line in new string[] { stationData.Name1, stationData.Name2, stationData.Street,
 			(stationData.PostalCode + " " + stationData.City).Trim(), textList[27][l] + " " + stationData.Phone }) {
 			g.DrawString(line, bold, brush, x, y);
@@ -166,8 +174,9 @@ public partial class measurementInfoWindow {
 			}
 			else {
 				g.DrawString(row[0], font, brush, x, y);
-				g.DrawString(row[1], bold, brush, valueX, y);
 				if (row.Length > 2) g.DrawString(row[2], font, brush, minimumX, y);
+				// Długa wartość (np. opis hamulca) łamie się do prawego marginesu, a kolejne wiersze schodzą niżej.
+				y += (drawWrapped(g, row[1], bold, new RectangleF(valueX, y, x + width - valueX, bottom - y)) - 1) * bold.GetHeight(g);
 			}
 			y += lineHeight;
 		}
