@@ -582,10 +582,11 @@ public class ProcParams
         int idx = vehNameListIdx;
         
         // Guards against a list that became shorter after a period change. The stored index is
-        // reset as well, but currParams is not recomputed here.
+        // reset as well, and currParams is recomputed for the first vehicle of the list.
         if (idx >= vehNameList.Count)
         {
             vehNameListIdx = 0;
+            setCurrParams();
             return 0;
         }
         else

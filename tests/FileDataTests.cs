@@ -133,6 +133,14 @@ namespace welnonix.Tests
 			p.setLeverTypeIdx(0);
 			Assert.AreEqual(40, p.getMaxAccetableForce(0));
 
+			// An older period's shorter list turns category 15 (O3, O4) into its first vehicle,
+			// with that vehicle's limits.
+			p.setVehNameListIdx(15);
+			p.setRegDateIdx(FIRST_REG_DATE_ENUM.REG_DATE_VON_1_1_1999_BIS_27_7_2010);
+			p.getVehicleNames();
+			Assert.AreEqual(0, p.getVehNameListIdx());
+			Assert.AreEqual(38, p.getEfficiencyCoef(0));
+
 			// A file saved in PL keeps period -1: it falls back to the default period.
 			p.setRegDateIdx((FIRST_REG_DATE_ENUM)(-1));
 			Assert.AreEqual(FIRST_REG_DATE_ENUM.REG_DATE_VON_1_1_1999_BIS_27_7_2010, p.getRegDateIdx());

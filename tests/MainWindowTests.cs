@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using NUnit.Framework;
@@ -45,6 +46,55 @@ namespace welnonix.Tests
 
 				Files(form).SelectedIndex = 1;
 				Assert.AreEqual(6.5f, TestSupport.Field<callabex520FileData>(form, "fileData").maxAcc.value, 1e-5);
+			}
+		}
+
+		/// <summary>Topmost y in the plot's columns (x from left to right) whose pixel matches.</summary>
+		static int Top(Bitmap chart, int left, int right, Predicate<Color> match)
+		{
+			for (int y = 0; y < chart.Height; y++)
+				for (int x = left; x < right; x++)
+					if (match(chart.GetPixel(x, y))) return y;
+			return -1;
+		}
+
+		[Test]
+		public void ChartLabelsTheForceAxisAndMarksTheDecelerationPeakInJp()
+		{
+			string workDir = TestSupport.NewFolder();
+			// Forces from -10 N to 50 N, deceleration peaking at 4 m/s².
+			File.WriteAllBytes(Path.Combine(workDir, "a.dat"), TestSupport.TestFile(223, 0x10, "WA1",
+				new int[] { 0, 200, 400, 200, 0 }, new int[] { -10, 20, 50, 20, 0 }));
+			TestSupport.WriteSettings(workDir, "", "", LANGUAGE.jp);
+			using (Form1 form = new Form1())
+			{
+				form.Show();
+				Files(form).SelectedIndex = 0;
+				Panel panel = TestSupport.Field<Panel>(form, "chartPanel");
+				Size size = panel.ClientSize;
+				Bitmap chart = new Bitmap(size.Width, size.Height), label = new Bitmap(size.Width, size.Height);
+				using (Graphics g = Graphics.FromImage(chart))
+				{
+					g.Clear(Color.White);
+					TestSupport.Call(form, "chartPanel_Paint", panel, new PaintEventArgs(g, panel.ClientRectangle));
+				}
+				// The force axis starts at -10 N: its lowest label reads -10, drawn where the chart draws it.
+				float maxX = size.Width - 50, maxY = size.Height - 50;
+				using (Graphics g = Graphics.FromImage(label))
+				using (Font font = new Font("Arial", 10))
+				{
+					g.Clear(Color.White);
+					g.DrawString("-10", font, Brushes.Red, maxX + 17, maxY - 8);
+				}
+				for (int y = (int)maxY - 8; y < maxY + 8; y++)
+					for (int x = (int)maxX + 17; x < size.Width; x++)
+						Assert.AreEqual(label.GetPixel(x, y), chart.GetPixel(x, y), "force label at " + x + "," + y);
+
+				// In % of g the curve is scaled by 10/9.81; the blue markers reach its peak.
+				int curveTop = Top(chart, 51, (int)maxX, c => c.R < 60 && c.G < 60 && c.B < 60);
+				int markerTop = Top(chart, 51, (int)maxX, c => c.R < 60 && c.G < 60 && c.B > 200);
+				Assert.Less(curveTop, 20);
+				Assert.AreEqual(curveTop, markerTop, 1);
 			}
 		}
 

@@ -313,7 +313,7 @@ namespace welnonix
 
 					if (dispFlag == true)
 					{
-						this.g.DrawString(i.ToString(), font, fontBrushRed, maxXAxis + 17, y - 8);
+						this.g.DrawString((this.minFrc + i).ToString(), font, fontBrushRed, maxXAxis + 17, y - 8);
 					}
 
 					i += (int)stepValue;
@@ -321,6 +321,14 @@ namespace welnonix
 
 				this.g.DrawString("[N]", font, fontBrushRed, maxXAxis, this.baseY);
 			}
+			// Pens, font and brushes hold GDI handles; they are released after every draw.
+			p.Dispose();
+			font.Dispose();
+			fontbrush.Dispose();
+			pen1.Dispose();
+			p2.Dispose();
+			fontbrush2.Dispose();
+			fontBrushRed.Dispose();
 			return returnValue;
 		}
 
@@ -359,14 +367,15 @@ namespace welnonix
 					}
 
 					Color color = Color.Black;
-					this.g.DrawCurve(new Pen(color, 1), points);
+					using (Pen curvePen = new Pen(color, 1)) this.g.DrawCurve(curvePen, points);
 
 					Pen p = new Pen(Color.Blue, 1);
 					float y1 = this.maxYAxis;
 					// sizeY is assigned inside this expression and read on the next line, so these
-					// two statements must stay in this order.
-					float y2 = (float)((-(this.fileData.minAcc.value - this.minAcc) * (double)(sizeY = (float)(maxYAxis - minYAxis))) / (double)this.accRange + (double)y1);
-					float y3 = (float)((double)y1 - (this.fileData.maxAcc.value - (double)this.minAcc) * (double)sizeY / (double)this.accRange);
+					// two statements must stay in this order. For jp the heights get the curve's
+					// 10/9.81 scaling, so the markers end at the curve's extremes.
+					float y2 = (float)((-(this.fileData.minAcc.value - this.minAcc) * (double)(sizeY = (float)(maxYAxis - minYAxis))) * ((lang == LANGUAGE.jp) ? 10 : 1) / (this.accRange * ((lang == LANGUAGE.jp) ? 9.81 : 1)) + (double)y1);
+					float y3 = (float)((double)y1 - (this.fileData.maxAcc.value - (double)this.minAcc) * (double)sizeY * ((lang == LANGUAGE.jp) ? 10 : 1) / (this.accRange * ((lang == LANGUAGE.jp) ? 9.81 : 1)));
 					float x3 = (float)((double)(float)this.fileData.avgAcc.arrayIndexAvgStart * (double)xIncrement + (double)this.minXAxis);
 
 					PointF avgMinAccTop = new PointF(x3, y2);
@@ -390,6 +399,8 @@ namespace welnonix
 					float x5 = (float)((double)(float)this.fileData.maxAcc.arrayIndex * (double)xIncrement + (double)this.minXAxis);
 					Pen cantbreakPen = new Pen(Color.DarkGreen, 1);
 					this.g.DrawLine(cantbreakPen, x5, this.minYAxis, x5, this.maxYAxis);
+					p.Dispose();
+					cantbreakPen.Dispose();
 				}
 			}
 		}
@@ -418,11 +429,12 @@ namespace welnonix
 						x = (float)((double)x + (double)xIncrement);
 					}
 					Color color = Color.Red;
-					this.g.DrawCurve(new Pen(color, 1), points);
+					using (Pen curvePen = new Pen(color, 1)) this.g.DrawCurve(curvePen, points);
 
 					float x3 = (float)((double)(float)this.fileData.maxForce.arrayIndex * (double)xIncrement + (double)this.minXAxis);
 					Pen cantbreakPen = new Pen(Color.DarkGreen, 1);
 					this.g.DrawLine(cantbreakPen, x3, this.minYAxis, x3, this.maxYAxis);
+					cantbreakPen.Dispose();
 				}
 			}
 		}

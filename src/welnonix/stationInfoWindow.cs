@@ -541,7 +541,7 @@ namespace welnonix
             if (result == false)
                 result = (string.Equals(this.phoneNumberTextBox.Text.Trim(), this.stationData.Phone) == false);
             if (result == false)
-                result = (this.operData.Length != this.operatorsListView.Items.Count);
+                result = (this.operData.Count(o => !string.IsNullOrEmpty(o.SurnameName)) != this.operatorsListView.Items.Count);
             // The loop stops at the first detected difference. If a field comparison above already
             // found a change, it exits on its first pass. With the same count and every stored
             // name present, the list is treated as unchanged even if its order differs.
@@ -595,26 +595,28 @@ namespace welnonix
             {
 
                 // FileMode.Create truncates any existing file, so the file then holds only the
-                // station record followed by each operator record, in that order.
-                FileStream fs = new FileStream(ConfigPath.Get(), FileMode.Create, FileAccess.Write);
-
-                if (fs.CanWrite)
+                // station record followed by each operator record, in that order. The using
+                // block closes the file also when a write throws.
+                using (FileStream fs = new FileStream(ConfigPath.Get(), FileMode.Create, FileAccess.Write))
                 {
-                    // The station record is written first, followed by the operator records, so
-                    // the reader of the configuration file must use this same order.
-                    buffer = this.stationData.ToByteArray();
-                    fs.Write(buffer, 0, buffer.Length);
-                    foreach(OperatorsData oper in operData)
+                    if (fs.CanWrite)
                     {
-                        buffer = oper.ToByteArray();
+                        // The station record is written first, followed by the operator records, so
+                        // the reader of the configuration file must use this same order.
+                        buffer = this.stationData.ToByteArray();
                         fs.Write(buffer, 0, buffer.Length);
+                        foreach(OperatorsData oper in operData)
+                        {
+                            buffer = oper.ToByteArray();
+                            fs.Write(buffer, 0, buffer.Length);
+                        }
+                        fs.Close();
                     }
-                    fs.Close();
-                }
-                else
-                {
-                    fs.Close();
-                    result = false;
+                    else
+                    {
+                        fs.Close();
+                        result = false;
+                    }
                 }
 
             }

@@ -254,7 +254,7 @@ namespace welnonix
 
         private void STMnetINDirButton_Click(object sender, EventArgs e)
         {
-            if (!string.IsNullOrEmpty(STMnetINDirTextBox.Text) && isPathOk())
+            if (!string.IsNullOrEmpty(STMnetINDirTextBox.Text) && Directory.Exists(STMnetINDirTextBox.Text.Trim()))
                 STMnetINDirFolderBrowserDialog.SelectedPath = STMnetINDirTextBox.Text.Trim();
 
             if (STMnetINDirFolderBrowserDialog.ShowDialog() == DialogResult.OK)
@@ -263,7 +263,7 @@ namespace welnonix
 
         private void STMnetOUTDirButton_Click(object sender, EventArgs e)
         {
-            if (!string.IsNullOrEmpty(STMnetOUTDirTextBox.Text) && isPathOk())
+            if (!string.IsNullOrEmpty(STMnetOUTDirTextBox.Text) && Directory.Exists(STMnetOUTDirTextBox.Text.Trim()))
                 STMnetOUTDirFolderBrowserDialog.SelectedPath = STMnetOUTDirTextBox.Text.Trim();
 
             if (STMnetOUTDirFolderBrowserDialog.ShowDialog() == DialogResult.OK)
