@@ -371,11 +371,13 @@ namespace welnonix
 
 					Pen p = new Pen(Color.Blue, 1);
 					float y1 = this.maxYAxis;
+					// For jp the heights get the curve's 10/9.81 scaling, so the markers end at the
+					// curve's extremes.
+					double scale = (lang == LANGUAGE.jp) ? 10 / 9.81 : 1;
 					// sizeY is assigned inside this expression and read on the next line, so these
-					// two statements must stay in this order. For jp the heights get the curve's
-					// 10/9.81 scaling, so the markers end at the curve's extremes.
-					float y2 = (float)((-(this.fileData.minAcc.value - this.minAcc) * (double)(sizeY = (float)(maxYAxis - minYAxis))) * ((lang == LANGUAGE.jp) ? 10 : 1) / (this.accRange * ((lang == LANGUAGE.jp) ? 9.81 : 1)) + (double)y1);
-					float y3 = (float)((double)y1 - (this.fileData.maxAcc.value - (double)this.minAcc) * (double)sizeY * ((lang == LANGUAGE.jp) ? 10 : 1) / (this.accRange * ((lang == LANGUAGE.jp) ? 9.81 : 1)));
+					// two statements must stay in this order.
+					float y2 = (float)((-(this.fileData.minAcc.value - this.minAcc) * (double)(sizeY = (float)(maxYAxis - minYAxis))) * scale / (double)this.accRange + (double)y1);
+					float y3 = (float)((double)y1 - (this.fileData.maxAcc.value - (double)this.minAcc) * (double)sizeY * scale / (double)this.accRange);
 					float x3 = (float)((double)(float)this.fileData.avgAcc.arrayIndexAvgStart * (double)xIncrement + (double)this.minXAxis);
 
 					PointF avgMinAccTop = new PointF(x3, y2);
