@@ -39,16 +39,16 @@ public class OperatorsData : IDisposable
 	/// </summary>
 	public byte[] ToByteArray()
 	{
-		byte[] array = new byte[160];
+		byte[] result = new byte[160];
 		if (!string.IsNullOrEmpty(this.SurnameName))
 		{
-			byte[] array2 = charConverter.stringToBytes(this.SurnameName, "utf-32");
-			if (array2 != null)
+			byte[] nameBytes = charConverter.stringToBytes(this.SurnameName, "utf-32");
+			if (nameBytes != null)
 			{
-				array2.CopyTo(array, 0);
+				nameBytes.CopyTo(result, 0);
 			}
 		}
-		return array;
+		return result;
 	}
 
 	protected virtual void Dispose(bool disposing)

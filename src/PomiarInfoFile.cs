@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 /// <summary>
 /// Fixed-layout test header. ToByteArray and FromByteArray must keep the same field order and
@@ -49,26 +48,23 @@ public class PomiarInfoFile : IDisposable
 
 	public PomiarInfoFile()
 	{
-		DateTime now = DateTime.Now;
-		testTime = now;
+		testTime = DateTime.Now;
 		vrn = "";
 		VehKind = new IntUChar();
-		string text = "";
-		vehMark = text;
-		vehModel = text;
-		regYear = text;
-		vehDist = text;
+		vehMark = "";
+		vehModel = "";
+		regYear = "";
+		vehDist = "";
 		Diagnoser = new IntUChar();
-		string text2 = "";
-		drvVar = text2;
+		drvVar = "";
 		// -1 marks a brake with no result; callabex520FileData overwrites only the brake it measured.
 		// These floats are not part of the byte layout, only the Txt strings are.
 		emergencyBrake = -1f;
 		parkingBrake = -1f;
 		serviceBrake = -1f;
-		emergencyBrakeTxt = text2;
-		parkingBrakeTxt = text2;
-		serviceBrakeTxt = text2;
+		emergencyBrakeTxt = "";
+		parkingBrakeTxt = "";
+		serviceBrakeTxt = "";
 		pressureW = new IntUChar();
 		FirstVehReg = new IntUChar();
 		testKind = new IntUChar();
@@ -80,57 +76,56 @@ public class PomiarInfoFile : IDisposable
 	{
 		// Date and time are written in the current culture's short formats and read back with
 		// DateTime.TryParse, so a file round-trips only under a culture that parses these formats.
-		byte[] array = charConverter.stringToBytes(testTime.ToShortDateString(), 11);
-		byte[] array2 = charConverter.stringToBytes(testTime.ToShortTimeString(), 6);
-		byte[] array3 = charConverter.stringToBytes(vrn, 11);
-		byte[] array4 = charConverter.stringToBytes(vehMark, 40);
-		byte[] array5 = charConverter.stringToBytes(vehModel, 40);
-		byte[] array6 = charConverter.stringToBytes(regYear, 20);
-		byte[] array7 = charConverter.stringToBytes(vehDist, 8);
-		byte[] array8 = charConverter.stringToBytes(drvVar, 11);
-		byte[] array9 = charConverter.stringToBytes(emergencyBrakeTxt, 11);
-		byte[] array10 = charConverter.stringToBytes(parkingBrakeTxt, 11);
-		byte[] array11 = charConverter.stringToBytes(serviceBrakeTxt, 11);
-		byte[] array12 = new byte[LeverType.UChars.Length + LaunchType.UChars.Length + testKind.UChars.Length + FirstVehReg.UChars.Length + pressureW.UChars.Length + Diagnoser.UChars.Length + VehKind.UChars.Length + array11.Length + array10.Length + array9.Length + array8.Length + array7.Length + array6.Length + array5.Length + array4.Length + array3.Length + array2.Length + array.Length];
-		array.CopyTo(array12, 0);
-		int index = array.Length;
-		array2.CopyTo(array12, index);
-		index += array2.Length;
-		array3.CopyTo(array12, index);
-		index += array3.Length;
-		VehKind.UChars.CopyTo(array12, index);
+		byte[] dateBytes = charConverter.stringToBytes(testTime.ToShortDateString(), 11);
+		byte[] timeBytes = charConverter.stringToBytes(testTime.ToShortTimeString(), 6);
+		byte[] vrnBytes = charConverter.stringToBytes(vrn, 11);
+		byte[] vehMarkBytes = charConverter.stringToBytes(vehMark, 40);
+		byte[] vehModelBytes = charConverter.stringToBytes(vehModel, 40);
+		byte[] regYearBytes = charConverter.stringToBytes(regYear, 20);
+		byte[] vehDistBytes = charConverter.stringToBytes(vehDist, 8);
+		byte[] drvVarBytes = charConverter.stringToBytes(drvVar, 11);
+		byte[] emergencyBrakeBytes = charConverter.stringToBytes(emergencyBrakeTxt, 11);
+		byte[] parkingBrakeBytes = charConverter.stringToBytes(parkingBrakeTxt, 11);
+		byte[] serviceBrakeBytes = charConverter.stringToBytes(serviceBrakeTxt, 11);
+		byte[] result = new byte[LeverType.UChars.Length + LaunchType.UChars.Length + testKind.UChars.Length + FirstVehReg.UChars.Length + pressureW.UChars.Length + Diagnoser.UChars.Length + VehKind.UChars.Length + serviceBrakeBytes.Length + parkingBrakeBytes.Length + emergencyBrakeBytes.Length + drvVarBytes.Length + vehDistBytes.Length + regYearBytes.Length + vehModelBytes.Length + vehMarkBytes.Length + vrnBytes.Length + timeBytes.Length + dateBytes.Length];
+		dateBytes.CopyTo(result, 0);
+		int index = dateBytes.Length;
+		timeBytes.CopyTo(result, index);
+		index += timeBytes.Length;
+		vrnBytes.CopyTo(result, index);
+		index += vrnBytes.Length;
+		VehKind.UChars.CopyTo(result, index);
 		index += VehKind.UChars.Length;
-		array4.CopyTo(array12, index);
-		index += array4.Length;
-		array5.CopyTo(array12, index);
-		index += array5.Length;
-		array6.CopyTo(array12, index);
-		index += array6.Length;
-		array7.CopyTo(array12, index);
-		index += array7.Length;
-		Diagnoser.UChars.CopyTo(array12, index);
+		vehMarkBytes.CopyTo(result, index);
+		index += vehMarkBytes.Length;
+		vehModelBytes.CopyTo(result, index);
+		index += vehModelBytes.Length;
+		regYearBytes.CopyTo(result, index);
+		index += regYearBytes.Length;
+		vehDistBytes.CopyTo(result, index);
+		index += vehDistBytes.Length;
+		Diagnoser.UChars.CopyTo(result, index);
 		index += Diagnoser.UChars.Length;
-		array8.CopyTo(array12, index);
-		index += array8.Length;
-		array9.CopyTo(array12, index);
-		index += array9.Length;
-		array10.CopyTo(array12, index);
-		index += array10.Length;
-		array11.CopyTo(array12, index);
-		index += array11.Length;
-		pressureW.UChars.CopyTo(array12, index);
+		drvVarBytes.CopyTo(result, index);
+		index += drvVarBytes.Length;
+		emergencyBrakeBytes.CopyTo(result, index);
+		index += emergencyBrakeBytes.Length;
+		parkingBrakeBytes.CopyTo(result, index);
+		index += parkingBrakeBytes.Length;
+		serviceBrakeBytes.CopyTo(result, index);
+		index += serviceBrakeBytes.Length;
+		pressureW.UChars.CopyTo(result, index);
 		index += pressureW.UChars.Length;
-		FirstVehReg.UChars.CopyTo(array12, index);
+		FirstVehReg.UChars.CopyTo(result, index);
 		index += FirstVehReg.UChars.Length;
-		testKind.UChars.CopyTo(array12, index);
+		testKind.UChars.CopyTo(result, index);
 		index += testKind.UChars.Length;
-		LeverType.UChars.CopyTo(array12, index);
+		LeverType.UChars.CopyTo(result, index);
 		index += LeverType.UChars.Length;
-		LaunchType.UChars.CopyTo(array12, index);
-		return array12;
+		LaunchType.UChars.CopyTo(result, index);
+		return result;
 	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
 	public bool FromByteArray(byte[] data)
 	{
 		// The strings take 180 bytes (11+6+11+40+40+20+8+11+11+11+11), leaving 28 for the seven
@@ -138,64 +133,64 @@ public class PomiarInfoFile : IDisposable
 		if (data != null && data.Length == 208)
 		{
 			int index = 0;
-			byte[] array = new byte[11];
-			Array.Copy(data, 0, array, 0, array.Length);
-			index += array.Length;
-			byte[] array2 = new byte[6];
-			Array.Copy(data, index, array2, 0, array2.Length);
-			index += array2.Length;
+			byte[] dateBytes = new byte[11];
+			Array.Copy(data, 0, dateBytes, 0, dateBytes.Length);
+			index += dateBytes.Length;
+			byte[] timeBytes = new byte[6];
+			Array.Copy(data, index, timeBytes, 0, timeBytes.Length);
+			index += timeBytes.Length;
 			// Every text field is decoded as windows-1250, so characters outside that code page
 			// cannot be read back.
-			string date = charConverter.bytesToString(array, "windows-1250");
-			string timeOfDay = charConverter.bytesToString(array2, "windows-1250");
+			string date = charConverter.bytesToString(dateBytes, "windows-1250");
+			string timeOfDay = charConverter.bytesToString(timeBytes, "windows-1250");
 			// If parsing fails, TryParse sets testTime to DateTime.MinValue; the remaining fields
 			// are still read and the method returns true.
 			DateTime.TryParse(date + " " + timeOfDay, out testTime);
-			byte[] array3 = new byte[11];
-			Array.Copy(data, index, array3, 0, array3.Length);
-			index += array3.Length;
-			vrn = charConverter.bytesToString(array3, "windows-1250");
+			byte[] vrnBytes = new byte[11];
+			Array.Copy(data, index, vrnBytes, 0, vrnBytes.Length);
+			index += vrnBytes.Length;
+			vrn = charConverter.bytesToString(vrnBytes, "windows-1250");
 			// IntUChar fields are filled in place through their existing UChars buffers, so each
 			// object is reused rather than replaced, and its buffer length sets how many bytes are
 			// consumed.
 			Array.Copy(data, index, VehKind.UChars, 0, VehKind.UChars.Length);
 			index += VehKind.UChars.Length;
 			VehKind.Set(VehKind.UChars);
-			byte[] array4 = new byte[40];
-			Array.Copy(data, index, array4, 0, array4.Length);
-			index += array4.Length;
-			vehMark = charConverter.bytesToString(array4, "windows-1250");
-			byte[] array5 = new byte[40];
-			Array.Copy(data, index, array5, 0, array5.Length);
-			index += array5.Length;
-			vehModel = charConverter.bytesToString(array5, "windows-1250");
-			byte[] array6 = new byte[20];
-			Array.Copy(data, index, array6, 0, array6.Length);
-			index += array6.Length;
-			regYear = charConverter.bytesToString(array6, "windows-1250");
-			byte[] array7 = new byte[8];
-			Array.Copy(data, index, array7, 0, array7.Length);
-			index += array7.Length;
-			vehDist = charConverter.bytesToString(array7, "windows-1250");
+			byte[] vehMarkBytes = new byte[40];
+			Array.Copy(data, index, vehMarkBytes, 0, vehMarkBytes.Length);
+			index += vehMarkBytes.Length;
+			vehMark = charConverter.bytesToString(vehMarkBytes, "windows-1250");
+			byte[] vehModelBytes = new byte[40];
+			Array.Copy(data, index, vehModelBytes, 0, vehModelBytes.Length);
+			index += vehModelBytes.Length;
+			vehModel = charConverter.bytesToString(vehModelBytes, "windows-1250");
+			byte[] regYearBytes = new byte[20];
+			Array.Copy(data, index, regYearBytes, 0, regYearBytes.Length);
+			index += regYearBytes.Length;
+			regYear = charConverter.bytesToString(regYearBytes, "windows-1250");
+			byte[] vehDistBytes = new byte[8];
+			Array.Copy(data, index, vehDistBytes, 0, vehDistBytes.Length);
+			index += vehDistBytes.Length;
+			vehDist = charConverter.bytesToString(vehDistBytes, "windows-1250");
 			Array.Copy(data, index, Diagnoser.UChars, 0, Diagnoser.UChars.Length);
 			index += Diagnoser.UChars.Length;
 			Diagnoser.Set(Diagnoser.UChars);
-			byte[] array8 = new byte[11];
-			Array.Copy(data, index, array8, 0, array8.Length);
-			index += array8.Length;
-			drvVar = charConverter.bytesToString(array8, "windows-1250");
-			byte[] array9 = new byte[11];
-			Array.Copy(data, index, array9, 0, array9.Length);
-			index += array9.Length;
-			emergencyBrakeTxt = charConverter.bytesToString(array9, "windows-1250");
-			byte[] array10 = new byte[11];
-			Array.Copy(data, index, array10, 0, array10.Length);
-			index += array10.Length;
-			parkingBrakeTxt = charConverter.bytesToString(array10, "windows-1250");
-			byte[] array11 = new byte[11];
-			Array.Copy(data, index, array11, 0, array11.Length);
-			index += array11.Length;
-			serviceBrakeTxt = charConverter.bytesToString(array11, "windows-1250");
+			byte[] drvVarBytes = new byte[11];
+			Array.Copy(data, index, drvVarBytes, 0, drvVarBytes.Length);
+			index += drvVarBytes.Length;
+			drvVar = charConverter.bytesToString(drvVarBytes, "windows-1250");
+			byte[] emergencyBrakeBytes = new byte[11];
+			Array.Copy(data, index, emergencyBrakeBytes, 0, emergencyBrakeBytes.Length);
+			index += emergencyBrakeBytes.Length;
+			emergencyBrakeTxt = charConverter.bytesToString(emergencyBrakeBytes, "windows-1250");
+			byte[] parkingBrakeBytes = new byte[11];
+			Array.Copy(data, index, parkingBrakeBytes, 0, parkingBrakeBytes.Length);
+			index += parkingBrakeBytes.Length;
+			parkingBrakeTxt = charConverter.bytesToString(parkingBrakeBytes, "windows-1250");
+			byte[] serviceBrakeBytes = new byte[11];
+			Array.Copy(data, index, serviceBrakeBytes, 0, serviceBrakeBytes.Length);
+			index += serviceBrakeBytes.Length;
+			serviceBrakeTxt = charConverter.bytesToString(serviceBrakeBytes, "windows-1250");
 			Array.Copy(data, index, pressureW.UChars, 0, pressureW.UChars.Length);
 			index += pressureW.UChars.Length;
 			pressureW.Set(pressureW.UChars);
@@ -209,14 +204,13 @@ public class PomiarInfoFile : IDisposable
 			index += LeverType.UChars.Length;
 			LeverType.Set(LeverType.UChars);
 			Array.Copy(data, index, LaunchType.UChars, 0, LaunchType.UChars.Length);
-			IntUChar launchType = LaunchType;
-			launchType.Set(launchType.UChars);
+			LaunchType.Set(LaunchType.UChars);
 			return true;
 		}
 		return false;
 	}
 
-	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected virtual void Dispose(bool disposing)
 	{
 	}
 

@@ -44,14 +44,14 @@ public class StationData : IDisposable
 			else
 			{
 				// Any other length leaves every field empty.
-				string text2 = this.Name1 = (this.Name2 = (this.Street = (this.PostalCode = (this.City = (this.Phone = ""))))); 
+				this.Name1 = (this.Name2 = (this.Street = (this.PostalCode = (this.City = (this.Phone = ""))))); 
 			}
 		}
 	}
 
 	public StationData()
 	{
-		string text2 = this.Name1 = (this.Name2 = (this.Street = (this.PostalCode = (this.City = (this.Phone = "")))));
+		this.Name1 = (this.Name2 = (this.Street = (this.PostalCode = (this.City = (this.Phone = "")))));
 
 	}
 
@@ -65,38 +65,38 @@ public class StationData : IDisposable
 	/// </summary>
 	public byte[] ToByteArray()
 	{
-		byte[] array = new byte[872];
-		byte[] array2 = charConverter.stringToBytes(this.Name1, "utf-32");
-		if (array2 != null)
+		byte[] result = new byte[872];
+		byte[] name1Bytes = charConverter.stringToBytes(this.Name1, "utf-32");
+		if (name1Bytes != null)
 		{
-			array2.CopyTo(array, 0);
+			name1Bytes.CopyTo(result, 0);
 		}
-		byte[] array3 = charConverter.stringToBytes(this.Name2, "utf-32");
-		if (array3 != null)
+		byte[] name2Bytes = charConverter.stringToBytes(this.Name2, "utf-32");
+		if (name2Bytes != null)
 		{
-			array3.CopyTo(array, 184);
+			name2Bytes.CopyTo(result, 184);
 		}
-		byte[] array4 = charConverter.stringToBytes(this.Street, "utf-32");
-		if (array4 != null)
+		byte[] streetBytes = charConverter.stringToBytes(this.Street, "utf-32");
+		if (streetBytes != null)
 		{
-			array4.CopyTo(array, 368);
+			streetBytes.CopyTo(result, 368);
 		}
-		byte[] array5 = charConverter.stringToBytes(this.PostalCode, "utf-32");
-		if (array5 != null)
+		byte[] postalCodeBytes = charConverter.stringToBytes(this.PostalCode, "utf-32");
+		if (postalCodeBytes != null)
 		{
-			array5.CopyTo(array, 552);
+			postalCodeBytes.CopyTo(result, 552);
 		}
-		byte[] array6 = charConverter.stringToBytes(this.City, "utf-32");
-		if (array6 != null)
+		byte[] cityBytes = charConverter.stringToBytes(this.City, "utf-32");
+		if (cityBytes != null)
 		{
-			array6.CopyTo(array, 584);
+			cityBytes.CopyTo(result, 584);
 		}
-		byte[] array7 = charConverter.stringToBytes(this.Phone, "utf-32");
-		if (array7 != null)
+		byte[] phoneBytes = charConverter.stringToBytes(this.Phone, "utf-32");
+		if (phoneBytes != null)
 		{
-			array7.CopyTo(array, 768);
+			phoneBytes.CopyTo(result, 768);
 		}
-		return array;
+		return result;
 	}
 
 	protected virtual void Dispose(bool disposing)

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 /// <summary>
 /// Tested brake, the high four bits of the name's last byte, kept unshifted.
@@ -61,69 +60,67 @@ public class callabex520FileData : IDisposable
 		if (data != null && data.Length >= 204 && !string.IsNullOrEmpty(fileName))
 		{
 			this.fileName = fileName;
-			byte[] array = new byte[4];
-			Array.Copy(data, 0, array, 0, array.Length);
-			int num = new IntUChar(array).Int * 8;
-			int num2;
-			int num3;
+			byte[] countBytes = new byte[4];
+			Array.Copy(data, 0, countBytes, 0, countBytes.Length);
+			int sampleBytes = new IntUChar(countBytes).Int * 8;
+			int samplesOffset;
+			int nameOffset;
 			// Two layouts are accepted, told apart only by total length. Example: count 10 gives
 			// 80 sample bytes, so 295 bytes puts samples at 215 and the name at 204; 303 bytes
 			// puts them at 223 and 212.
-			if (data.Length == num + 215)
+			if (data.Length == sampleBytes + 215)
 			{
-				num2 = 215;
-				num3 = 204;
+				samplesOffset = 215;
+				nameOffset = 204;
 			}
 			else
 			{
-				if (data.Length != num + 223)
+				if (data.Length != sampleBytes + 223)
 				{
 					return;
 				}
-				num2 = 223;
-				num3 = 212;
+				samplesOffset = 223;
+				nameOffset = 212;
 			}
-			byte[] array2 = new byte[208];
-			Array.Copy(data, 4, array2, 0, array2.Length);
-			PomiarInfoFile info = new PomiarInfoFile();
-			pomiarInfo = info;
-			if (info.FromByteArray(array2))
+			byte[] headerBytes = new byte[208];
+			Array.Copy(data, 4, headerBytes, 0, headerBytes.Length);
+			pomiarInfo = new PomiarInfoFile();
+			if (pomiarInfo.FromByteArray(headerBytes))
 			{
 				testTime = pomiarInfo.testTime;
-				byte[] nameBytes = new byte[11];
-				fileNameOrig = nameBytes;
-				Array.Copy(data, num3, nameBytes, 0, 11);
+				fileNameOrig = new byte[11];
+				Array.Copy(data, nameOffset, fileNameOrig, 0, 11);
 				// The name's last byte packs the brake type in the high four bits, kept unshifted,
 				// and the sensor type in the low four.
-				byte b = fileNameOrig[fileNameOrig.Length - 1];
-				brakeType = (BRAKE_TYPE)(b & 240);
-				sensorType = (SENSOR_TYPE)(b & 15);
-				int count = new IntUChar(array).Int;
+				byte nameLastByte = fileNameOrig[fileNameOrig.Length - 1];
+				brakeType = (BRAKE_TYPE)(nameLastByte & 240);
+				sensorType = (SENSOR_TYPE)(nameLastByte & 15);
+				int count = new IntUChar(countBytes).Int;
 				accels = new float[count];
 				accelsOrig = new int[count];
 				force = new float[count];
 				forceOrig = new int[count];
-				int num4 = 0;
-				int i = num2;
+				int sample = 0;
+				int i = samplesOffset;
 				// The length checks make this loop run exactly count times; with count 0 the
 				// sample offset equals the data length and nothing is read.
-				if (num2 < data.Length)
+				if (samplesOffset < data.Length)
 				{
 					while (true)
 					{
-						byte[] array3 = new byte[4];
-						byte[] array4 = new byte[4];
-						Array.Copy(data, i, array3, 0, 4);
-						Array.Copy(data, i + 4, array4, 0, 4);
-						IntUChar accelValue = new IntUChar(array3);
-						IntUChar forceValue = new IntUChar(array4);
-						accelsOrig[num4] = accelValue.Int;
-						forceOrig[num4] = forceValue.Int;
+						byte[] accelBytes = new byte[4];
+						byte[] forceBytes = new byte[4];
+						Array.Copy(data, i, accelBytes, 0, 4);
+						Array.Copy(data, i + 4, forceBytes, 0, 4);
+						IntUChar accelValue = new IntUChar(accelBytes);
+						IntUChar forceValue = new IntUChar(forceBytes);
+						accelsOrig[sample] = accelValue.Int;
+						forceOrig[sample] = forceValue.Int;
 						// Raw acceleration is in hundredths: 250 becomes 2.5. Force is kept
 						// unscaled.
-						accels[num4] = (float)accelsOrig[num4] * 0.01f;
-						force[num4] = (float)forceOrig[num4];
-						num4++;
+						accels[sample] = accelsOrig[sample] * 0.01f;
+						force[sample] = forceOrig[sample];
+						sample++;
 						i += 8;
 						if (i >= data.Length)
 						{
@@ -131,16 +128,11 @@ public class callabex520FileData : IDisposable
 						}
 					}
 				}
-				ExtAvg extAvg = callabex520FileData.Minimum(accels);
-				minAcc = extAvg;
-				ExtAvg extAvg2 = callabex520FileData.Maximum(accels);
-				maxAcc = extAvg2;
-				ExtAvg extAvg3 = callabex520FileData.Average(accels);
-				avgAcc = extAvg3;
-				ExtAvg extAvg4 = callabex520FileData.Minimum(force);
-				minForce = extAvg4;
-				ExtAvg extAvg5 = Maximum(force);
-				maxForce = extAvg5;
+				minAcc = Minimum(accels);
+				maxAcc = Maximum(accels);
+				avgAcc = Average(accels);
+				minForce = Minimum(force);
+				maxForce = Maximum(force);
 				// Only the tested brake receives the peak deceleration; the other two keep -1.
 				switch (brakeType)
 				{
@@ -172,10 +164,9 @@ public class callabex520FileData : IDisposable
 			extAvg.value = data[0];
 			for (int i = 1; i < data.Length; i++)
 			{
-				float num = data[i];
-				if (num < extAvg.value)
+				if (data[i] < extAvg.value)
 				{
-					extAvg.value = num;
+					extAvg.value = data[i];
 					extAvg.arrayIndex = i;
 				}
 			}
@@ -193,10 +184,9 @@ public class callabex520FileData : IDisposable
 			extAvg.value = data[0];
 			for (int i = 1; i < data.Length; i++)
 			{
-				float num = data[i];
-				if (num > extAvg.value)
+				if (data[i] > extAvg.value)
 				{
-					extAvg.value = num;
+					extAvg.value = data[i];
 					extAvg.arrayIndex = i;
 				}
 			}
@@ -214,30 +204,30 @@ public class callabex520FileData : IDisposable
 		ExtAvg extAvg = new ExtAvg();
 		if (data != null)
 		{
-			int num = data.Length;
-			if (num > 0)
+			int length = data.Length;
+			if (length > 0)
 			{
-				float num2 = 0f;
-				int num3 = 0;
-				if (0 < num)
+				float sum = 0f;
+				int end = 0;
+				if (0 < length)
 				{
-					while (Math.Abs(data[num3]) <= 0.05)
+					while (Math.Abs(data[end]) <= 0.05)
 					{
-						num3++;
-						if (num3 >= data.Length)
+						end++;
+						if (end >= data.Length)
 						{
 							break;
 						}
 					}
 				}
-				int num4 = num3;
-				if (num3 < data.Length)
+				int start = end;
+				if (end < data.Length)
 				{
-					while (Math.Abs(data[num3]) > 0.05)
+					while (Math.Abs(data[end]) > 0.05)
 					{
-						num2 += data[num3];
-						num3++;
-						if (num3 >= data.Length)
+						sum += data[end];
+						end++;
+						if (end >= data.Length)
 						{
 							break;
 						}
@@ -245,9 +235,9 @@ public class callabex520FileData : IDisposable
 				}
 				// When no sample exceeds 0.05, value is 0 and arrayIndex is the last index of the
 				// array.
-				if (num3 != num4)
+				if (end != start)
 				{
-					extAvg.value = num2 / (float)(num3 - num4);
+					extAvg.value = sum / (end - start);
 				}
 				else
 				{
@@ -255,14 +245,14 @@ public class callabex520FileData : IDisposable
 				}
 				extAvg.extType = EXT_AVG_TYPE.extAverage;
 				// arrayIndex marks the run's last sample and arrayIndexAvgStart its first.
-				extAvg.arrayIndex = num3 - 1;
-				extAvg.arrayIndexAvgStart = num4;
+				extAvg.arrayIndex = end - 1;
+				extAvg.arrayIndexAvgStart = start;
 			}
 		}
 		return extAvg;
 	}
 
-	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected virtual void Dispose(bool disposing)
 	{
 	}
 

@@ -65,17 +65,16 @@ public class charConverter : IDisposable
 			int length = result.Length;
 			if (length < demandedLength)
 			{
-				int num2 = length;
 				Array.Resize(ref result, demandedLength);
-				int num3 = num2;
-				if (num2 < demandedLength)
+				int i = length;
+				if (length < demandedLength)
 				{
 					do
 					{
-						result[num3] = 0;
-						num3++;
+						result[i] = 0;
+						i++;
 					}
-					while (num3 < demandedLength);
+					while (i < demandedLength);
 				}
 			}
 			return result;
