@@ -46,9 +46,9 @@ namespace welnonix
 			this.baseX = basePoint.X;
 			this.baseY = basePoint.Y;
 			this.minXAxis = basePoint.X + 50F;
-			this.maxXAxis = (float)width+this.baseX- 50F;
+			this.maxXAxis = width+this.baseX- 50F;
 			this.minYAxis = basePoint.Y + 20F;
-			this.maxYAxis = (float)height+this.baseY - 50F;
+			this.maxYAxis = height+this.baseY - 50F;
 			this.fileData = fileData;
 			this.g = g;
 
@@ -115,11 +115,9 @@ namespace welnonix
 				}
 			}
 
-			callabex520FileData fd = fileData;
-
-			if (fd != null)
+			if (fileData != null)
 			{
-				this.maxAcc = (int)Math.Ceiling(fd.maxAcc.value);
+				this.maxAcc = (int)Math.Ceiling(fileData.maxAcc.value);
 				// The minimum is clamped to at most 0 so zero always lies on the axis.
 				this.minAcc = Math.Min(0, (int)Math.Floor(fileData.minAcc.value));
 				int frcMax = (int)Math.Ceiling(fileData.maxForce.value);
@@ -157,14 +155,14 @@ namespace welnonix
 
 			this.accRange = this.maxAcc - this.minAcc;
 			this.frcRange = this.maxFrc - this.minFrc;
-			Pen pen1 = new Pen(Color.Red, 1);
-			Pen p2 = new Pen(System.Drawing.Color.Black, 1);
+			Pen forceAxisPen = new Pen(Color.Red, 1);
+			Pen accAxisPen = new Pen(System.Drawing.Color.Black, 1);
 
-			SolidBrush fontbrush2 = new SolidBrush(Color.Black);
+			SolidBrush accFontBrush = new SolidBrush(Color.Black);
 			SolidBrush fontBrushRed = new SolidBrush(Color.Red);
 
 
-			Int64 accR = (Int64)this.accRange;
+			Int64 accR = this.accRange;
 			if (accR > 0)
 			{
 				float yIncrement = (float)((double)(this.maxYAxis - this.minYAxis) / (double)accR);
@@ -174,10 +172,10 @@ namespace welnonix
 					float iFloat = i;
 					float y = (float)(this.maxYAxis - ((double)iFloat * (double)yIncrement));
 					float x = this.minXAxis;
-					this.g.DrawLine(p2, x, y, x - 15, y);
+					this.g.DrawLine(accAxisPen, x, y, x - 15, y);
 
 					// Labels are whole numbers; for jp they show ten times the axis unit, in [%].
-					this.g.DrawString(((this.minAcc + i) * ((this.lang == LANGUAGE.jp) ? 10 : 1)).ToString("0."), font, fontbrush2, minXAxis - 35, y - 8);
+					this.g.DrawString(((this.minAcc + i) * ((this.lang == LANGUAGE.jp) ? 10 : 1)).ToString("0."), font, accFontBrush, minXAxis - 35, y - 8);
 
 					if (i < accRange)
 					{
@@ -188,19 +186,19 @@ namespace welnonix
 							{
 								float my = y - (float)j * minorStep;
 								x = this.minXAxis;
-								this.g.DrawLine(p2, x, my, x - 5, my);
+								this.g.DrawLine(accAxisPen, x, my, x - 5, my);
 							}
 						}
 						y = (float)((double)this.maxYAxis - ((double)iFloat + 0.5) * (double)yIncrement);
 						x = this.minXAxis;
-						this.g.DrawLine(p2, x, y, x - 10, y);
+						this.g.DrawLine(accAxisPen, x, y, x - 10, y);
 						if (minorStep > 2)
 						{
 							for (int j = 1; j < 5; j++)
 							{
 								float my = y - (float)j * minorStep;
 								x = this.minXAxis;
-								this.g.DrawLine(p2, x, my, x - 5, my);
+								this.g.DrawLine(accAxisPen, x, my, x - 5, my);
 							}
 						}
 					}
@@ -208,12 +206,12 @@ namespace welnonix
 					{
 						string unit;
 						if (this.lang == LANGUAGE.jp) unit="[%]"; else unit="[m/s²]";
-						this.g.DrawString(unit, font, fontbrush2, this.minXAxis - 20, this.baseY);
+						this.g.DrawString(unit, font, accFontBrush, this.minXAxis - 20, this.baseY);
 					}
 				}
 			}
 
-			Int64 frcR = (Int64)frcRange;
+			Int64 frcR = frcRange;
 
 			if (frcR > 0)
 			{
@@ -309,7 +307,7 @@ namespace welnonix
 					}
 
 					float x2 = maxXAxis;
-					this.g.DrawLine(pen1, x2, y, x2 + x1, y);
+					this.g.DrawLine(forceAxisPen, x2, y, x2 + x1, y);
 
 					if (dispFlag == true)
 					{
@@ -325,9 +323,9 @@ namespace welnonix
 			p.Dispose();
 			font.Dispose();
 			fontbrush.Dispose();
-			pen1.Dispose();
-			p2.Dispose();
-			fontbrush2.Dispose();
+			forceAxisPen.Dispose();
+			accAxisPen.Dispose();
+			accFontBrush.Dispose();
 			fontBrushRed.Dispose();
 			return returnValue;
 		}
@@ -362,12 +360,11 @@ namespace welnonix
 								x,
 								(float)(maxYAxis - (this.fileData.accels[i] - (float)minAcc) * yRange * ((lang == LANGUAGE.jp) ? 10 : 1) / (accRange * ((lang == LANGUAGE.jp) ? 9.81f : 1)))
 							);
-							x = (float)((double)x + (double)xIncrement);
+							x += xIncrement;
 						}
 					}
 
-					Color color = Color.Black;
-					using (Pen curvePen = new Pen(color, 1)) this.g.DrawCurve(curvePen, points);
+					using (Pen curvePen = new Pen(Color.Black, 1)) this.g.DrawCurve(curvePen, points);
 
 					Pen p = new Pen(Color.Blue, 1);
 					float y1 = this.maxYAxis;
@@ -378,31 +375,27 @@ namespace welnonix
 					// two statements must stay in this order.
 					float y2 = (float)((-(this.fileData.minAcc.value - this.minAcc) * (double)(sizeY = (float)(maxYAxis - minYAxis))) * scale / (double)this.accRange + (double)y1);
 					float y3 = (float)((double)y1 - (this.fileData.maxAcc.value - (double)this.minAcc) * (double)sizeY * scale / (double)this.accRange);
-					float x3 = (float)((double)(float)this.fileData.avgAcc.arrayIndexAvgStart * (double)xIncrement + (double)this.minXAxis);
+					float x3 = (float)(this.fileData.avgAcc.arrayIndexAvgStart * (double)xIncrement + this.minXAxis);
 
 					PointF avgMinAccTop = new PointF(x3, y2);
-					PointF avgMaxAccTop = avgMinAccTop;
 					PointF avgMinAccBottom = new PointF(x3, y3);
-					PointF avgMaxAccBottom = avgMinAccBottom;
 
-					float x4 = (float)((double)(float)this.fileData.avgAcc.arrayIndex * (double)xIncrement + (double)this.minXAxis);
+					float x4 = (float)(this.fileData.avgAcc.arrayIndex * (double)xIncrement + this.minXAxis);
 					PointF avgArrayMinAccTop = new PointF(x4, y2);
-					PointF avgArrayMaxAccTop = avgArrayMinAccTop;
 					PointF avgArrayMinAccBottom = new PointF(x4, y3);
-					PointF avgArrayMaxAccBottom = avgArrayMinAccBottom;
 
 					// Blue vertical lines at avgAcc.arrayIndexAvgStart and avgAcc.arrayIndex span
 					// from the minimum to the maximum acceleration height.
-					this.g.DrawLine(p, avgMaxAccTop, avgMaxAccBottom);
+					this.g.DrawLine(p, avgMinAccTop, avgMinAccBottom);
 					this.g.DrawLine(p, avgArrayMinAccTop, avgArrayMinAccBottom);
 
 					// A dark green line over the full height marks the sample index of the peak
 					// acceleration.
-					float x5 = (float)((double)(float)this.fileData.maxAcc.arrayIndex * (double)xIncrement + (double)this.minXAxis);
-					Pen cantbreakPen = new Pen(Color.DarkGreen, 1);
-					this.g.DrawLine(cantbreakPen, x5, this.minYAxis, x5, this.maxYAxis);
+					float x5 = (float)(this.fileData.maxAcc.arrayIndex * (double)xIncrement + this.minXAxis);
+					Pen peakPen = new Pen(Color.DarkGreen, 1);
+					this.g.DrawLine(peakPen, x5, this.minYAxis, x5, this.maxYAxis);
 					p.Dispose();
-					cantbreakPen.Dispose();
+					peakPen.Dispose();
 				}
 			}
 		}
@@ -428,15 +421,14 @@ namespace welnonix
 							x,
 							(float)(maxYAxis - ((fileData.force[i] - (double)(float)minFrc) * sizeY / (float)frcRange))
 						);
-						x = (float)((double)x + (double)xIncrement);
+						x += xIncrement;
 					}
-					Color color = Color.Red;
-					using (Pen curvePen = new Pen(color, 1)) this.g.DrawCurve(curvePen, points);
+					using (Pen curvePen = new Pen(Color.Red, 1)) this.g.DrawCurve(curvePen, points);
 
-					float x3 = (float)((double)(float)this.fileData.maxForce.arrayIndex * (double)xIncrement + (double)this.minXAxis);
-					Pen cantbreakPen = new Pen(Color.DarkGreen, 1);
-					this.g.DrawLine(cantbreakPen, x3, this.minYAxis, x3, this.maxYAxis);
-					cantbreakPen.Dispose();
+					float x3 = (float)(this.fileData.maxForce.arrayIndex * (double)xIncrement + this.minXAxis);
+					Pen peakPen = new Pen(Color.DarkGreen, 1);
+					this.g.DrawLine(peakPen, x3, this.minYAxis, x3, this.maxYAxis);
+					peakPen.Dispose();
 				}
 			}
 		}
