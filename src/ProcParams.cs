@@ -126,8 +126,6 @@ public class ProcParams
         // Default period for a new instance. It selects the older vehicle table, rows 0 to 12.
         regDateIdx = FIRST_REG_DATE_ENUM.REG_DATE_VON_1_1_1999_BIS_27_7_2010;
 
-        MeasProcParams p = new MeasProcParams();
-
         // vehicle type structure
         vehsParams = new Dictionary<int[], MeasProcParams>();
 
@@ -558,17 +556,17 @@ public class ProcParams
         return regDateIdx;
     }
 
-    public void setRegDateIdx(FIRST_REG_DATE_ENUM getRegDateIdx)
+    public void setRegDateIdx(FIRST_REG_DATE_ENUM regDateIdx)
     {
         // Out-of-range values fall back to the constructor default instead of indexing past
         // efficiencyCoef.
-        if ((int)getRegDateIdx < 0 || (int)getRegDateIdx >= 4 /*idx after last*/)
+        if ((int)regDateIdx < 0 || (int)regDateIdx >= 4 /*idx after last*/)
         {
-            regDateIdx = FIRST_REG_DATE_ENUM.REG_DATE_VON_1_1_1999_BIS_27_7_2010;
+            this.regDateIdx = FIRST_REG_DATE_ENUM.REG_DATE_VON_1_1_1999_BIS_27_7_2010;
         }
         else
         {
-            regDateIdx = getRegDateIdx;
+            this.regDateIdx = regDateIdx;
         }
         // Switching to or from REG_DATE_NACH_28_7_2010 changes which table the vehicle index
         // points into. The vehicle list must also be rebuilt with getVehicleNames for its keys to
@@ -653,19 +651,19 @@ public class ProcParams
         switch (brakeTypeIdx)
         {
             case 0:
-                brakeTypeCode = 16;
+                brakeTypeCode = (int)BRAKE_TYPE.serviceBrake;
                 break;
             case 1:
-                brakeTypeCode = 32;
+                brakeTypeCode = (int)BRAKE_TYPE.parkingBrake;
                 break;
             case 2:
-                brakeTypeCode = 64;
+                brakeTypeCode = (int)BRAKE_TYPE.emergencyBrake;
                 break;
             default:
                 // An unknown index resets to service brake but returns before setCurrParams,
                 // leaving currParams as it was.
                 this.brakeTypeIdx = 0;
-                brakeTypeCode = 16;
+                brakeTypeCode = (int)BRAKE_TYPE.serviceBrake;
                 return;
         }
         this.brakeTypeIdx = brakeTypeIdx;
@@ -681,20 +679,20 @@ public class ProcParams
     {
         switch (breakTypeCode)
         {
-            case 16:
+            case (int)BRAKE_TYPE.serviceBrake:
                 brakeTypeIdx = 0;
                 break;
-            case 32:
+            case (int)BRAKE_TYPE.parkingBrake:
                 brakeTypeIdx = 1;
                 break;
-            case 64:
+            case (int)BRAKE_TYPE.emergencyBrake:
                 brakeTypeIdx = 2;
                 break;
             default:
                 // Same fallback as in setBrakeTypeIdx: service brake, with currParams left
                 // untouched.
                 brakeTypeIdx = 0;
-                brakeTypeCode = 16;
+                brakeTypeCode = (int)BRAKE_TYPE.serviceBrake;
                 return;
         }
         brakeTypeCode = breakTypeCode;

@@ -244,7 +244,7 @@ public partial class measurementInfoWindow:Form {
     /**
         Etykieta nad kolumną z wartościami dopuszczalnych sił nacisku.
     */
-    private Label label1;
+    private Label maxForceLabel;
     /**
         Dopuszczalna siła nacisku hamulca awaryjnego.
     */
@@ -260,7 +260,7 @@ public partial class measurementInfoWindow:Form {
     /**
         Etykieta nad kolumną ze wskaźnikami skuteczności hamowania.
     */
-    private Label label2;
+    private Label efficiencyLabel;
     /**
         Sprawność obiegu hamowania roboczego.
     */
@@ -334,14 +334,14 @@ public partial class measurementInfoWindow:Form {
 		}
     }
 
-    public void addSTMNETINPath(string workDir)
+    public void addSTMNETINPath(string dir)
     {
-        STMNetINDir = workDir;
+        STMNetINDir = dir;
     }
     
-    public void addSTMNETOUTPath(string workDir)
+    public void addSTMNETOUTPath(string dir)
     {
-        STMNetOUTDir = workDir;
+        STMNetOUTDir = dir;
     }
     /**
 	Zwalnia zasoby (componenty).
@@ -363,7 +363,7 @@ public partial class measurementInfoWindow:Form {
     /// <returns>Znaleziony element tablicy.</returns>
     private string getString(string s, string[] data)
     {
-        string pom;
+        string key;
 
         if (data==null)
         {
@@ -377,8 +377,8 @@ public partial class measurementInfoWindow:Form {
             int posEquals = data[x].IndexOf('=');
             if (posEquals == -1) continue;
             
-            pom = data[x].Substring(0, posEquals);
-            if (pom == s)
+            key = data[x].Substring(0, posEquals);
+            if (key == s)
             {
                 // Everything after the first '=' is returned, so a value may contain '=' itself.
                 // Example: "Maker=A=B" returns "A=B".
@@ -450,11 +450,11 @@ public partial class measurementInfoWindow:Form {
             this.mainBrakeDecelPanel = new System.Windows.Forms.Panel();
             this.VehicleInfoGetButton = new System.Windows.Forms.Button();
             this.VehicleInfoSetButton = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
+            this.maxForceLabel = new System.Windows.Forms.Label();
             this.maxForceEmergency_textBox = new System.Windows.Forms.TextBox();
             this.maxForceParking_textBox = new System.Windows.Forms.TextBox();
             this.maxForceMain_textBox = new System.Windows.Forms.TextBox();
-            this.label2 = new System.Windows.Forms.Label();
+            this.efficiencyLabel = new System.Windows.Forms.Label();
             this.mainEfficiency_textBox = new System.Windows.Forms.TextBox();
             this.parkingEfficiency_textBox = new System.Windows.Forms.TextBox();
             this.emergencyEfficiency_textBox = new System.Windows.Forms.TextBox();
@@ -957,14 +957,14 @@ public partial class measurementInfoWindow:Form {
 						this.VehicleInfoSetButton.Visible = false;
 						this.VehicleInfoSetButton.Click += new System.EventHandler(this.VehicleInfoSetButton_Click);
             // 
-            // label1
+            // maxForceLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(408, 302);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(83, 30);
-            this.label1.TabIndex = 16;
-            this.label1.Text = "Dopuszczalny\nnacisk [N]";
+            this.maxForceLabel.AutoSize = true;
+            this.maxForceLabel.Location = new System.Drawing.Point(408, 302);
+            this.maxForceLabel.Name = "maxForceLabel";
+            this.maxForceLabel.Size = new System.Drawing.Size(83, 30);
+            this.maxForceLabel.TabIndex = 16;
+            this.maxForceLabel.Text = "Dopuszczalny\nnacisk [N]";
             // 
             // maxForceEmergency_textBox
             // 
@@ -990,14 +990,14 @@ public partial class measurementInfoWindow:Form {
             this.maxForceMain_textBox.Size = new System.Drawing.Size(89, 21);
             this.maxForceMain_textBox.TabIndex = 19;
             // 
-            // label2
+            // efficiencyLabel
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(516, 302);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(132, 30);
-            this.label2.TabIndex = 20;
-            this.label2.Text = "Wskaźnik skuteczności\nhamowania [%]";
+            this.efficiencyLabel.AutoSize = true;
+            this.efficiencyLabel.Location = new System.Drawing.Point(516, 302);
+            this.efficiencyLabel.Name = "efficiencyLabel";
+            this.efficiencyLabel.Size = new System.Drawing.Size(132, 30);
+            this.efficiencyLabel.TabIndex = 20;
+            this.efficiencyLabel.Text = "Wskaźnik skuteczności\nhamowania [%]";
             // 
             // mainEfficiency_textBox
             // 
@@ -1031,11 +1031,11 @@ public partial class measurementInfoWindow:Form {
             this.Controls.Add(this.mainEfficiency_textBox);
             this.Controls.Add(this.parkingEfficiency_textBox);
             this.Controls.Add(this.emergencyEfficiency_textBox);
-            this.Controls.Add(this.label2);
+            this.Controls.Add(this.efficiencyLabel);
             this.Controls.Add(this.maxForceMain_textBox);
             this.Controls.Add(this.maxForceParking_textBox);
             this.Controls.Add(this.maxForceEmergency_textBox);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.maxForceLabel);
             this.Controls.Add(this.VehicleInfoSetButton);
             this.Controls.Add(this.VehicleInfoGetButton);
             this.Controls.Add(this.vehKindPanel);
@@ -1279,8 +1279,8 @@ public partial class measurementInfoWindow:Form {
 		emergencyBrakeDecelLabel.Text = textList[44][(int)lang];
 		parkingBrakeDecelLabel.Text = textList[45][(int)lang];
 		mainBrakeDecelLabel.Text = textList[46][(int)lang];
-        label1.Text = textList[117][(int)lang];
-        label2.Text = textList[118][(int)lang];
+        maxForceLabel.Text = textList[117][(int)lang];
+        efficiencyLabel.Text = textList[118][(int)lang];
 		printButton.Text = textList[66][(int)lang];
 		saveButton.Text = textList[67][(int)lang];
 		clearButton.Text = textList[68][(int)lang];
@@ -1455,9 +1455,7 @@ public partial class measurementInfoWindow:Form {
 		{
             // Trimming the trailing separator avoids a doubled backslash when the file name is
             // appended below.
-            string pomstr = STMNetOUTDir.Trim();
-
-            string targetDir = pomstr.TrimEnd(Path.DirectorySeparatorChar);
+            string targetDir = STMNetOUTDir.Trim().TrimEnd(Path.DirectorySeparatorChar);
 
             if (!isSTMOUTPathOk())
             {
@@ -1533,8 +1531,7 @@ public partial class measurementInfoWindow:Form {
 
         private void VehicleInfoGetButton_Click(object sender, EventArgs e)
         {
-            string pomstr = STMNetOUTDir.Trim();
-            string targetDir= pomstr.TrimEnd(Path.DirectorySeparatorChar);
+            string targetDir= STMNetOUTDir.Trim().TrimEnd(Path.DirectorySeparatorChar);
             string path = "";
 
             string[] datarray;
@@ -1571,8 +1568,7 @@ public partial class measurementInfoWindow:Form {
                 return;
             }
 
-            pomstr = STMNetINDir.Trim();
-            targetDir = pomstr.TrimEnd(Path.DirectorySeparatorChar);
+            targetDir = STMNetINDir.Trim().TrimEnd(Path.DirectorySeparatorChar);
 
 
             if (!Directory.Exists(targetDir))
@@ -1688,7 +1684,7 @@ public partial class measurementInfoWindow:Form {
                 vehKindComboBox.Items.Add(item.Value);
             }
 
-            vehKindComboBox.SelectedIndex = (int)ProcParams.Instance.getVehNameListIdx();
+            vehKindComboBox.SelectedIndex = ProcParams.Instance.getVehNameListIdx();
         }
 
         private void LaunchTypeComboBox_Refresh()
@@ -1732,9 +1728,9 @@ public partial class measurementInfoWindow:Form {
             // field stays locked for the life of the window.
             switch (code)
             {
-                case 0x10: mainBrakeDecelTextBox.ReadOnly = true;break;
-                case 0x20: parkingBrakeDecelTextBox.ReadOnly=true;break;
-                case 0x40: emergencyBrakeDecelTextBox.ReadOnly=true; break;
+                case (int)BRAKE_TYPE.serviceBrake: mainBrakeDecelTextBox.ReadOnly = true;break;
+                case (int)BRAKE_TYPE.parkingBrake: parkingBrakeDecelTextBox.ReadOnly=true;break;
+                case (int)BRAKE_TYPE.emergencyBrake: emergencyBrakeDecelTextBox.ReadOnly=true; break;
                 default: break;
             }
 

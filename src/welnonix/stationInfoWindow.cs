@@ -449,10 +449,10 @@ namespace welnonix
         /// <param name="e">Dodatkowe dane</param>
         private void operatorTextBox_TextChanged(object sender, EventArgs e)
         {
-            // operatorInList returns true when the trimmed name may be added (non-empty and not
+            // operatorNotInList returns true when the trimmed name may be added (non-empty and not
             // yet listed), so Add is enabled exactly then. The duplicate check is an exact,
             // case-sensitive match.
-            this.operatorAddButton.Enabled = this.operatorInList(this.operatorTextBox.Text.Trim());
+            this.operatorAddButton.Enabled = this.operatorNotInList(this.operatorTextBox.Text.Trim());
         }
 
         /// <summary>
@@ -505,19 +505,18 @@ namespace welnonix
         /// </summary>
         /// <param name="operatorName">Nazwisko do sprawdzenia.</param>
         /// <returns>True - niepuste i nie ma na liście, False - puste lub jest na liście</returns>
-        private bool operatorInList(string operatorName)
+        private bool operatorNotInList(string operatorName)
         {
             if (string.IsNullOrEmpty(operatorName)) return false;
 
-            bool result = false;
+            bool found = false;
             for (int i = 0; i < this.operatorsListView.Items.Count; i++)
             {
-                if (result) break;
-                if (operatorName.Equals(this.operatorsListView.Items[i].SubItems[0].Text)) result=true;
+                if (found) break;
+                if (operatorName.Equals(this.operatorsListView.Items[i].SubItems[0].Text)) found=true;
             }
-            // The result is inverted on return: true means "absent", false means "present or
-            // empty". Callers depend on this reversed sense despite the method's name.
-            return !result;
+            // True means "absent", false means "present or empty".
+            return !found;
         }
 
         /// <summary>
@@ -551,7 +550,7 @@ namespace welnonix
                 // A true result here means a stored operator is missing from the list, so the data
                 // counts as changed. A stored entry with an empty name always yields false, so it
                 // never marks a change in this loop.
-                result = this.operatorInList(this.operData[i].SurnameName);
+                result = this.operatorNotInList(this.operData[i].SurnameName);
             }
             return result;
         }

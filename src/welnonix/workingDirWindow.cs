@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using welnonix;
 
 namespace welnonix
 {
@@ -16,11 +15,11 @@ namespace welnonix
         private FolderBrowserDialog workDirFolderBrowserDialog;
         private Button STMnetINDirButton;
         public TextBox STMnetINDirTextBox;
-        private Label label1;
-        private GroupBox groupBox1;
+        private Label STMnetINDirLabel;
+        private GroupBox STMnetGroupBox;
         public TextBox STMnetOUTDirTextBox;
         private Button STMnetOUTDirButton;
-        private Label label2;
+        private Label STMnetOUTDirLabel;
         private FolderBrowserDialog STMnetOUTDirFolderBrowserDialog;
         private FolderBrowserDialog STMnetINDirFolderBrowserDialog;
         private Container components;
@@ -59,14 +58,14 @@ namespace welnonix
             workDirFolderBrowserDialog = new FolderBrowserDialog();
             STMnetINDirButton = new Button();
             STMnetINDirTextBox = new TextBox();
-            label1 = new Label();
-            groupBox1 = new GroupBox();
+            STMnetINDirLabel = new Label();
+            STMnetGroupBox = new GroupBox();
             STMnetOUTDirTextBox = new TextBox();
             STMnetOUTDirButton = new Button();
-            label2 = new Label();
+            STMnetOUTDirLabel = new Label();
             STMnetOUTDirFolderBrowserDialog = new FolderBrowserDialog();
             STMnetINDirFolderBrowserDialog = new FolderBrowserDialog();
-            groupBox1.SuspendLayout();
+            STMnetGroupBox.SuspendLayout();
             SuspendLayout();
             //
             // workDirLabel
@@ -123,30 +122,30 @@ namespace welnonix
             STMnetINDirTextBox.Size = new Size(385, 21);
             STMnetINDirTextBox.TabIndex = 5;
             //
-            // label1
+            // STMnetINDirLabel
             //
-            label1.AutoSize = true;
-            label1.Location = new Point(6, 25);
-            label1.Name = "label1";
-            label1.Size = new Size(67, 15);
-            label1.TabIndex = 4;
-            label1.Text = "Katalog IN:";
+            STMnetINDirLabel.AutoSize = true;
+            STMnetINDirLabel.Location = new Point(6, 25);
+            STMnetINDirLabel.Name = "STMnetINDirLabel";
+            STMnetINDirLabel.Size = new Size(67, 15);
+            STMnetINDirLabel.TabIndex = 4;
+            STMnetINDirLabel.Text = "Katalog IN:";
             //
-            // groupBox1
+            // STMnetGroupBox
             //
-            groupBox1.Controls.Add(STMnetOUTDirTextBox);
-            groupBox1.Controls.Add(STMnetOUTDirButton);
-            groupBox1.Controls.Add(label2);
-            groupBox1.Controls.Add(STMnetINDirTextBox);
-            groupBox1.Controls.Add(STMnetINDirButton);
-            groupBox1.Controls.Add(label1);
-            groupBox1.Location = new Point(3, 97);
-            groupBox1.Name = "groupBox1";
-            groupBox1.Size = new Size(473, 137);
-            groupBox1.TabIndex = 7;
-            groupBox1.TabStop = false;
-            groupBox1.Text = "System komunikacji SKP";
-            groupBox1.Visible = false;
+            STMnetGroupBox.Controls.Add(STMnetOUTDirTextBox);
+            STMnetGroupBox.Controls.Add(STMnetOUTDirButton);
+            STMnetGroupBox.Controls.Add(STMnetOUTDirLabel);
+            STMnetGroupBox.Controls.Add(STMnetINDirTextBox);
+            STMnetGroupBox.Controls.Add(STMnetINDirButton);
+            STMnetGroupBox.Controls.Add(STMnetINDirLabel);
+            STMnetGroupBox.Location = new Point(3, 97);
+            STMnetGroupBox.Name = "STMnetGroupBox";
+            STMnetGroupBox.Size = new Size(473, 137);
+            STMnetGroupBox.TabIndex = 7;
+            STMnetGroupBox.TabStop = false;
+            STMnetGroupBox.Text = "System komunikacji SKP";
+            STMnetGroupBox.Visible = false;
             //
             // STMnetOUTDirTextBox
             //
@@ -165,21 +164,21 @@ namespace welnonix
             STMnetOUTDirButton.UseVisualStyleBackColor = true;
             STMnetOUTDirButton.Click += new EventHandler(STMnetOUTDirButton_Click);
             //
-            // label2
+            // STMnetOUTDirLabel
             //
-            label2.AutoSize = true;
-            label2.Location = new Point(6, 77);
-            label2.Name = "label2";
-            label2.Size = new Size(80, 15);
-            label2.TabIndex = 7;
-            label2.Text = "Katalog OUT:";
+            STMnetOUTDirLabel.AutoSize = true;
+            STMnetOUTDirLabel.Location = new Point(6, 77);
+            STMnetOUTDirLabel.Name = "STMnetOUTDirLabel";
+            STMnetOUTDirLabel.Size = new Size(80, 15);
+            STMnetOUTDirLabel.TabIndex = 7;
+            STMnetOUTDirLabel.Text = "Katalog OUT:";
             //
             // workingDirWindow
             //
             AutoScaleDimensions = new SizeF(7f, 15f);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(484, 111);
-            Controls.Add(groupBox1);
+            Controls.Add(STMnetGroupBox);
             Controls.Add(closeButton);
             Controls.Add(dirBrowseButton);
             Controls.Add(workDirTextBox);
@@ -196,8 +195,8 @@ namespace welnonix
             StartPosition = FormStartPosition.CenterScreen;
             Text = "Parametry programu";
             Load += new EventHandler(workingDirWindow_Load);
-            groupBox1.ResumeLayout(false);
-            groupBox1.PerformLayout();
+            STMnetGroupBox.ResumeLayout(false);
+            STMnetGroupBox.PerformLayout();
             ResumeLayout(false);
             PerformLayout();
         }
