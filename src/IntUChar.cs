@@ -10,12 +10,7 @@ public class IntUChar : IDisposable
 	{
 		this.Int = 0;
 		// Four bytes, the size of Int, little-endian; Set keeps the two in step.
-		byte[] array = new byte[4];
-		array[0] = 0;
-		array[1] = 0;
-		array[2] = 0;
-		array[3] = 0;
-		this.UChars = array;
+		this.UChars = new byte[4];
 	}
 
 	public IntUChar(byte[] data) : this()

@@ -28,12 +28,9 @@ public class charConverter : IDisposable
 			if (txt.Length != 0)
 			{
 				MemoryStream stream = new MemoryStream(txt);
-				char[] trimChars;
 				Encoding encoding = Encoding.GetEncoding(codepage);
 				StreamReader reader = new StreamReader(stream, encoding);
-				trimChars = new char[1];
-				trimChars[0] = '\0';
-				return reader.ReadToEnd().Trim(trimChars);
+				return reader.ReadToEnd().Trim('\0');
 			}
 		}
 		return "";
